@@ -1,0 +1,1 @@
+<%@ Application Inherits="FurnyishStore.MvcApplication" Language="C#" %>
