@@ -38,7 +38,7 @@ namespace FurnyishStore.Controllers
             dc.SubmitChanges();
 
             // Attaching id of item to the name of image and How we save off images
-            file.SaveAs(Server.MapPath("~\\ProductImages\\" + ft.Id + ".jpg"));
+            file.SaveAs(Server.MapPath("~/ProductImages/" + ft.Id + ".jpg"));
 
             return RedirectToAction("index");
         }
@@ -67,7 +67,7 @@ namespace FurnyishStore.Controllers
             ft.ItemQuantity = items.ItemQuantity;
 
             HttpPostedFileBase file = Request.Files["image"];
-            file.SaveAs(Server.MapPath("~\\ProductImages\\" + items.Id + ".jpg"));
+            file.SaveAs(Server.MapPath("~/ProductImages/" + items.Id + ".jpg"));
             dc.SubmitChanges();
             return RedirectToAction("/Index", "Admin");
         }
