@@ -29,6 +29,22 @@ t "update changes fields and image" 'has "Oak Chair - 1500 (Chair, Dining) x 4" 
 req $B/Admin/addToDisplay/1; req $B/Admin/displayItems; t "display item is listed" 'has "Oak Chair"'
 req $B/; t "home shows display items only" 'has "/ProductImages/1.jpg" && has "Oak Chair" && ! has "Blue Sofa"'
 
+req $B/Home/products; t "products lists all" 'has "Oak Chair" && has "Blue Sofa"'
+req "$B/Home/products?search=Chair"; t "search matches type" 'has "Oak Chair" && ! has "Blue Sofa"'
+req "$B/Home/products?search=Living"; t "search matches subtype" 'has "Blue Sofa" && ! has "Oak Chair"'
+req $B/Home/single/2; t "single shows item and cart form" 'has "<h2>Blue Sofa" && has "addToCart" && has "name=\"FID\" value=\"2\""'
+
+req -d 'FID=1&ItemQuantity=2&ItemType=Cart' $B/Home/addToCart; req -d 'FID=2&ItemQuantity=1&ItemType=Cart' $B/Home/addToCart
+req $B/Home/cart
+t "cart sums orders" 'has "Oak Chair - 1500 x 2" && has "Blue Sofa - 12000 x 1" && has "quantity: 3" && has "Total: 13500" && has "charges: 300" && has "sum: 13800"'
+req $B/Home/deleteFromCart/1; t "removing from cart leaves the rest" 'has "Blue Sofa" && ! has "Oak Chair" && has "quantity: 1"'
+
+req -d 'firstName=Zoe&lastName=Ray&email=z@example.org&phone=1&gender=F&password=pw&confirmPassword=pw' $B/Home/Signup
+req -d 'firstName=Zoe&password=bad' $B/Home/loginAccount; t "wrong password signs nobody in" '! has "Hello, Zoe"'
+req -d 'firstName=Zoe&password=pw' $B/Home/loginAccount; t "sign in shows first name" 'has "Hello, Zoe"'
+req $B/Home/logout; t "logout signs out" '! has "Hello, Zoe" && has "/Home/login"'
+req $B/Home/account; t "sign-up, sign-in and contact forms" 'has confirmPassword && req $B/Home/login && has loginAccount && req $B/Home/contact && has contactUs'
+
 req $B/Admin/DeleteDisplayItem/1; req $B/Admin/displayItems; t "deleted display item leaves display items and home" '! has "Oak Chair" && req $B/ && ! has "Oak Chair"'
 req $B/Admin/Delete/2; req $B/Admin/items; t "deleted item leaves items" '! has "Blue Sofa" && has "Oak Chair"'
 ok=0; for p in blank buttons charts error404 grids icons inbox inboxDetails login maps portlet price product signup typography; do
