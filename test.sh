@@ -36,7 +36,7 @@ req $B/Home/single/2; t "single shows item and cart form" 'has "<h2>Blue Sofa" &
 
 req -d 'FID=1&ItemQuantity=2&ItemType=Cart' $B/Home/addToCart; req -d 'FID=2&ItemQuantity=1&ItemType=Cart' $B/Home/addToCart
 req $B/Home/cart
-t "cart sums orders" 'has "Oak Chair - 1500 x 2" && has "Blue Sofa - 12000 x 1" && has "quantity: 3" && has "Total: 13500" && has "charges: 300" && has "sum: 13800"'
+t "cart sums orders" 'has "Oak Chair - 1500 x 2" && has "Blue Sofa - 12000 x 1" && has "quantity: 3" && has "Total: 15000" && has "charges: 300" && has "sum: 15300"'
 req $B/Home/deleteFromCart/1; t "removing from cart leaves the rest" 'has "Blue Sofa" && ! has "Oak Chair" && has "quantity: 1"'
 
 req -d 'firstName=Zoe&lastName=Ray&email=z@example.org&phone=1&gender=F&password=pw&confirmPassword=pw' $B/Home/Signup

@@ -102,7 +102,7 @@ namespace FurnyishStore.Controllers
             int totalQuantity = 0;
             foreach (UserOrder u in cart)
             {
-                totalSum += (double)u.FurnitureTable.ItemPrice;
+                totalSum += (double)u.FurnitureTable.ItemPrice * (int)u.ItemQuantity;
                 totalQuantity += (int)u.ItemQuantity;
                 list.Add(u);
             }
