@@ -41,7 +41,7 @@ req $B/Home/deleteFromCart/1; t "removing from cart leaves the rest" 'has "Blue 
 
 req -d 'firstName=Zoe&lastName=Ray&email=z@example.org&phone=1&gender=F&password=pw&confirmPassword=pw' $B/Home/Signup
 req -d 'firstName=Zoe&password=bad' $B/Home/loginAccount; t "wrong password signs nobody in" '! has "Hello, Zoe"'
-req -d 'firstName=Zoe&password=pw' $B/Home/loginAccount; t "sign in shows first name" 'has "Hello, Zoe"'
+req -d 'firstName=Zoe&password=pw' $B/Home/loginAccount; t "sign in shows first name; password is stored hashed" 'has "Hello, Zoe" && ! sqlite3 -line "$db" "select Password, ConfirmPassword from furnyishStoreTable" | grep -q "= pw$"'
 req $B/Home/logout; t "logout signs out" '! has "Hello, Zoe" && has "/Home/login"'
 req $B/Home/account; t "sign-up, sign-in and contact forms" 'has confirmPassword && req $B/Home/login && has loginAccount && req $B/Home/contact && has contactUs'
 

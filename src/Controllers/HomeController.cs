@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
+using System.Web.Helpers;
 using System.Web.Mvc;
 
 namespace FurnyishStore.Controllers
@@ -35,8 +36,8 @@ namespace FurnyishStore.Controllers
             f.Email = email;
             f.Phone = phone;
             f.Gender = gender;
-            f.Password = password;
-            f.ConfirmPassword = confirmPassword;
+            f.Password = Crypto.HashPassword(password);
+            f.ConfirmPassword = Crypto.HashPassword(confirmPassword);
 
             dc.furnyishStoreTables.InsertOnSubmit(f);
             dc.SubmitChanges();
@@ -45,8 +46,8 @@ namespace FurnyishStore.Controllers
         public ActionResult loginAccount()
         {
             // if the login details are correct there should be one record fetched
-            var user = dc.furnyishStoreTables.Where(n => n.FirstName.Equals(Request["firstName"]))
-                .Where(n => n.Password.Equals(Request["password"]));
+            var user = dc.furnyishStoreTables.Where(n => n.FirstName.Equals(Request["firstName"])).AsEnumerable()
+                .Where(n => Crypto.VerifyHashedPassword(n.Password, Request["password"]));
 
             // validating
             if (user.Count() > 0)
