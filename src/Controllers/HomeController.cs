@@ -29,6 +29,7 @@ namespace FurnyishStore.Controllers
             string gender = Request["gender"];
             string password = Request["password"];
             string confirmPassword = Request["confirmPassword"];
+            if (password != confirmPassword) return RedirectToAction("account");
 
             furnyishStoreTable f = new furnyishStoreTable();
             f.FirstName = firstName;
