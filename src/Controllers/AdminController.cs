@@ -69,7 +69,7 @@ namespace FurnyishStore.Controllers
             HttpPostedFileBase file = Request.Files["image"];
             file.SaveAs(Server.MapPath("~/ProductImages/" + items.Id + ".jpg"));
             dc.SubmitChanges();
-            return RedirectToAction("/Index", "Admin");
+            return RedirectToAction("Index", "Admin");
         }
 
         public ActionResult addToDisplay(int id) {
