@@ -19,6 +19,10 @@ add() { req $B/Admin/addItems -F ItemName="$1" -F ItemPrice=$2 -F ItemDescriptio
 req -d 'name=Ann&email=ann@example.org&phone=555&message=Hello' $B/Home/contactUs
 t "contact form is stored" '[ "$(sqlite3 "$db" "select Name,Email,Phone,Message from ContactTable")" = "Ann|ann@example.org|555|Hello" ] && [ $code = 200 ]'
 
+req -d 'firstName=Zoe&lastName=Ray&email=z@example.org&phone=1&gender=F&password=pw&confirmPassword=pw' $B/Home/Signup
+req -d 'firstName=Zoe&password=bad' $B/Home/loginAccount; t "wrong password signs nobody in" '! has "Hello, Zoe"'
+req -d 'firstName=Zoe&password=pw' $B/Home/loginAccount; t "sign in shows first name; password is stored hashed" 'has "Hello, Zoe" && ! sqlite3 -line "$db" "select Password, ConfirmPassword from furnyishStoreTable" | grep -q "= pw$"'
+
 add "Oak Stool" 1000 Stool Bar one; add "Blue Sofa" 12000 Sofa Living two; req $B/Admin/items
 t "added item is listed with its image" 'has "Oak Stool - 1000 (Stool, Bar) x 5" && cmp -s <(curl -s $B/ProductImages/1.jpg) "$app/one.jpg"'
 req $B/Admin/UpdateOK -F Id=1 -F ItemName="Oak Chair" -F ItemPrice=1500 -F ItemDescription=Solid -F ItemType=Chair -F ItemSubType=Dining -F ItemQuantity=4 -F image=@"$app/two.jpg"
@@ -39,10 +43,6 @@ req $B/Home/cart
 t "cart sums orders" 'has "Oak Chair - 1500 x 2" && has "Blue Sofa - 12000 x 1" && has "quantity: 3" && has "Total: 15000" && has "charges: 300" && has "sum: 15300"'
 req $B/Home/deleteFromCart/1; t "removing from cart leaves the rest" 'has "Blue Sofa" && ! has "Oak Chair" && has "quantity: 1"'
 
-req -d 'firstName=Zoe&lastName=Ray&email=z@example.org&phone=1&gender=F&password=pw&confirmPassword=pw' $B/Home/Signup
-req -d 'firstName=Zoe&password=bad' $B/Home/loginAccount; t "wrong password signs nobody in" '! has "Hello, Zoe"'
-req -d 'firstName=Zoe&password=pw' $B/Home/loginAccount; t "sign in shows first name; password is stored hashed" 'has "Hello, Zoe" && ! sqlite3 -line "$db" "select Password, ConfirmPassword from furnyishStoreTable" | grep -q "= pw$"'
-req $B/Home/logout; t "logout signs out" '! has "Hello, Zoe" && has "/Home/login"'
 req $B/Home/account; t "sign-up, sign-in and contact forms" 'has confirmPassword && req $B/Home/login && has loginAccount && req $B/Home/contact && has contactUs'
 
 req $B/Admin/DeleteDisplayItem/1; req $B/Admin/displayItems; t "deleted display item leaves display items and home" '! has "Oak Chair" && req $B/ && ! has "Oak Chair"'
@@ -50,6 +50,8 @@ req $B/Admin/Delete/2; req $B/Admin/items; t "deleted item leaves items" '! has 
 ok=0; for p in blank buttons charts error404 grids icons inbox inboxDetails login maps portlet price product signup typography; do
   req $B/Admin/$p; [ $code = 200 ] && has "<h2>$p</h2>" && ok=$((ok + 1)); done
 t "template pages" '[ $ok = 15 ]'
+req $B/Home/logout; t "logout signs out" '! has "Hello, Zoe" && has "/Home/login"'
+req $B/Admin/Delete/1; t "signed-out visitor can't delete items" '[ $(sqlite3 "$db" "select count(*) from FurnitureTable") = 1 ]'
 
 kill $server; wait $server; rm -rf "$app"
 echo "$pass passed, $fail failed"

@@ -9,6 +9,10 @@ namespace FurnyishStore.Controllers
     public class AdminController : Controller
     {
         furnyishStoreModelDataContext dc = new furnyishStoreModelDataContext();
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            if (Session["user"] == null) filterContext.Result = RedirectToAction("login", "Home");
+        }
         // GET: Admin
         public ActionResult index()
         {
