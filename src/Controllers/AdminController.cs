@@ -49,8 +49,7 @@ namespace FurnyishStore.Controllers
 
         public ActionResult Delete(int id)
         {
-            FurnitureTable deleteItem = new FurnitureTable();
-            deleteItem = dc.FurnitureTables.First(a => a.Id == id);
+            FurnitureTable deleteItem = dc.FurnitureTables.First(a => a.Id == id);
             dc.FurnitureTables.DeleteOnSubmit(deleteItem);
             dc.SubmitChanges();
 
@@ -93,8 +92,7 @@ namespace FurnyishStore.Controllers
 
         public ActionResult DeleteDisplayItem(int id)
         {
-            DisplayItem displayItem = new DisplayItem();
-            displayItem = dc.DisplayItems.First(a => a.Id == id);
+            DisplayItem displayItem = dc.DisplayItems.First(a => a.Id == id);
             dc.DisplayItems.DeleteOnSubmit(displayItem);
             dc.SubmitChanges();
 
