@@ -14,7 +14,7 @@ namespace FurnyishStore.Controllers
         public ActionResult Index()
         {
             List<DisplayItem> list = new List<DisplayItem>();
-            foreach(DisplayItem di in dc.DisplayItems.Select(x=>x)){
+            foreach(DisplayItem di in dc.DisplayItems){
                 list.Add(di);
             }
             return View(list);
@@ -150,7 +150,7 @@ namespace FurnyishStore.Controllers
                 }
                 return View(flist);
             }
-            return View(dc.FurnitureTables.Select(x => x).ToList());
+            return View(dc.FurnitureTables.ToList());
         }
 
         public ActionResult single(int id)
