@@ -60,17 +60,17 @@ namespace FurnyishStore.Controllers
             return View(dc.FurnitureTables.First(i => i.Id == id));
         }
 
-        public ActionResult UpdateOK(FurnitureTable items) {
-            FurnitureTable ft = dc.FurnitureTables.First(s => s.Id == items.Id);
-            ft.ItemName = items.ItemName;
-            ft.ItemPrice = items.ItemPrice;
-            ft.ItemDescription = items.ItemDescription;
-            ft.ItemType = items.ItemType;
-            ft.ItemSubType = items.ItemSubType;
-            ft.ItemQuantity = items.ItemQuantity;
+        public ActionResult UpdateOK(FurnitureTable item) {
+            FurnitureTable ft = dc.FurnitureTables.First(s => s.Id == item.Id);
+            ft.ItemName = item.ItemName;
+            ft.ItemPrice = item.ItemPrice;
+            ft.ItemDescription = item.ItemDescription;
+            ft.ItemType = item.ItemType;
+            ft.ItemSubType = item.ItemSubType;
+            ft.ItemQuantity = item.ItemQuantity;
 
             HttpPostedFileBase file = Request.Files["image"];
-            file.SaveAs(Server.MapPath("~/ProductImages/" + items.Id + ".jpg"));
+            file.SaveAs(Server.MapPath("~/ProductImages/" + item.Id + ".jpg"));
             dc.SubmitChanges();
             return RedirectToAction("Index", "Admin");
         }
