@@ -38,7 +38,7 @@ namespace FurnyishStore.Controllers
             f.Phone = phone;
             f.Gender = gender;
             f.Password = Crypto.HashPassword(password);
-            f.ConfirmPassword = Crypto.HashPassword(confirmPassword);
+            f.ConfirmPassword = f.Password;
 
             dc.furnyishStoreTables.InsertOnSubmit(f);
             dc.SubmitChanges();
